@@ -156,6 +156,7 @@ public class Gun : MonoBehaviour {
         } else {
             clip_size_bullets = game_data.Instance.ist_clip_size;
         }
+        gun_damage = game_data.Instance.ist_damage;
 
         AmmoIn = clip_size_bullets;
         Clip = AmmoIn;
@@ -560,7 +561,7 @@ public class Gun : MonoBehaviour {
                 }
 
                 // The scope FOV never goes below 3.
-                if (fov_new <= 2) {
+                if (fov_new < 3) {
                     fov_new = 3;
                 }
 

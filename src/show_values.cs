@@ -77,27 +77,27 @@ public class show_values : MonoBehaviour {
 	}
 	//Calculation for stars
 	public void  cal_stars(){
-		// Each of the three saved strings is read at indexes 1 to 30 only, so each must be at
-		// least 31 characters long or this throws. A non-digit character adds -1. For example,
+		// Each of the three saved strings is read at indexes 1 to 30, as far as it reaches, so an
+		// empty one (a fresh install) adds nothing. A non-digit character adds -1. For example,
 		// '3','2','1' at indexes 1 to 3 add 6.
 		int totalNumberOfLevels = 30;
 		int total_coins = 0;
 
 
 		string ValuesToStr = PlayerPrefs.GetString("stars_value1"); 
-		for (int i = 1; i <=  totalNumberOfLevels;i++) {
+		for (int i = 1; i <=  totalNumberOfLevels && i < ValuesToStr.Length;i++) {
 			char c = ValuesToStr[i]; 
 			int k = (int)char.GetNumericValue(c);
 			total_coins  =  total_coins + k;
 		}
 		ValuesToStr = PlayerPrefs.GetString("stars_value2"); 
-		for (int i = 1; i <=  totalNumberOfLevels;i++) {
+		for (int i = 1; i <=  totalNumberOfLevels && i < ValuesToStr.Length;i++) {
 			char c = ValuesToStr[i]; 
 			int k = (int)char.GetNumericValue(c);
 			total_coins  =  total_coins + k;
 		}
 		ValuesToStr = PlayerPrefs.GetString("stars_value3"); 
-		for (int i = 1; i <=  totalNumberOfLevels;i++) {
+		for (int i = 1; i <=  totalNumberOfLevels && i < ValuesToStr.Length;i++) {
 			char c = ValuesToStr[i]; 
 			int k = (int)char.GetNumericValue(c);
 			total_coins  =  total_coins + k;
