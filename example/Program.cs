@@ -9,5 +9,5 @@ string line;
 while (!Application.QuitRequested && (line = Console.ReadLine()) != null)
 {
     try { host.run(line); }
-    catch (ArgumentException e) { Console.WriteLine(e.Message); }
+    catch (Exception e) { Console.WriteLine(e.Message); }
 }

@@ -82,6 +82,7 @@ public class menu_tests : scene_test
         Assert.True(shown("not_enough_panel"));
         run("press not_enough_panel back_pressed");
         Assert.True(shown("store"));
+        Assert.False(shown("not_enough_panel"));
         Assert.Equal(0, PlayerPrefs.GetInt("air_strike_count"));
 
         run("press store on_panel3");
