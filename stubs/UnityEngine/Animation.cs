@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public enum PlayMode { StopSameLayer, StopAll }
 
-    public enum AnimationCullingType { AlwaysAnimate, BasedOnRenderers }
+    public enum AnimationCullingType { AlwaysAnimate }
 
     public class AnimationClip : Object
     {
@@ -35,10 +35,10 @@ namespace UnityEngine
         public void Play() => Play(states.Values.FirstOrDefault(s => s.clip == clip)?.name);
 
         // Stops the others and starts this one unless it is playing: a playing state is not rewound.
-        public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+        public void Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
         {
             foreach (AnimationState s in states.Values.Where(s => s.name != animation)) Rewind(s);
-            return Start(animation);
+            Start(animation);
         }
 
         // Starts this one unless it is playing and lets the others run to their end.
@@ -49,12 +49,10 @@ namespace UnityEngine
             foreach (AnimationState s in states.Values) Rewind(s);
         }
 
-        bool Start(string animation)
+        void Start(string animation)
         {
             AnimationState s = animation == null ? null : this[animation];
-            if (s == null) return false;
-            s.playing = true;
-            return true;
+            if (s != null) s.playing = true;
         }
 
         static void Rewind(AnimationState s)

@@ -35,7 +35,7 @@ namespace UnityEngine
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
     }
 
-    public enum ScreenOrientation { Portrait, LandscapeLeft }
+    public enum ScreenOrientation { LandscapeLeft }
 
     public static class SleepTimeout { public const int NeverSleep = -1; }
 
