@@ -750,10 +750,9 @@ public class Gun : MonoBehaviour {
 
                         if (attached_to.tag == "Enemy" || attached_to.tag == "enemy_soldier" || attached_to.tag == "body" || attached_to.tag == "chest") {
 
-                            // Without this override, a head shot whose root is tagged as an enemy
-                            // adds 100 and is then replaced here. On a level below 100 it deals
-                            // 100, not 200.
-                            damage = gun_damage;
+                            // The gun damage adds to a head shot's 100. On a level below 100
+                            // every hit deals 100, head shot or not.
+                            damage += gun_damage;
 
                             if (GameManager.level_no < 100)
                             {

@@ -259,9 +259,9 @@ public class main_menu_1 : MonoBehaviour
 
     public void music_clicked(GameObject button_clicked)
     {
-        // The btn_color key is saved permanently, so the normal button colour is captured only on
-        // the very first click that ever happens.
-        if (!PlayerPrefs.HasKey("btn_color"))
+        // The normal button colour is captured on the first click after the menu loads, while no
+        // button is black yet.
+        if (default_color.a == 0f)
         {
             default_color = button_clicked.GetComponent<Image>().color;
             PlayerPrefs.SetInt("btn_color", 1);
@@ -296,7 +296,7 @@ public class main_menu_1 : MonoBehaviour
     public void sound_clicked(GameObject sound_btnClicked)
     {
 
-        if (!PlayerPrefs.HasKey("btn_color"))
+        if (default_color.a == 0f)
         {
             default_color = sound_btnClicked.GetComponent<Image>().color;
             PlayerPrefs.SetInt("btn_color", 1);

@@ -42,7 +42,10 @@ public class game_tests : scene_test
         play(mission: 4, level: 1);
         shoot();
         Assert.Equal(20f, health("soldier_1"));
-        run("look -10 0");
+        run("look 10 1.3");
+        shoot();
+        Assert.Equal(0f, health("soldier_2"));
+        run("look -20 -1.3");
         shoot();
         shoot();
         Assert.Equal(94f, on<player_health>("Player").health);

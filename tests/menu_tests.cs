@@ -43,6 +43,10 @@ public class menu_tests : scene_test
         Assert.Equal(1, Gun.head_shot_count);
         Assert.DoesNotContain("[sound]", output.ToString());
         Assert.DoesNotContain("[music]", output.ToString());
+
+        host.start(null);
+        run("press main_menu setting_btn_pressed", "press main_menu music_clicked music_on");
+        Assert.Equal((Color.white, Color.black), (on<UnityEngine.UI.Image>("music_off").color, on<UnityEngine.UI.Image>("music_on").color));
     }
 
     [Fact]
