@@ -138,7 +138,7 @@ public class Gun : MonoBehaviour {
         }
         gui_script = GameObject.FindGameObjectWithTag("ingamegui").GetComponent<InGameGUI>();
         if (NormalCamera) {
-            fovTemp = NormalCamera.GetComponent<Camera>().fieldOfView;
+            fovTemp = NormalCamera.fieldOfView;
         }
 
         if (AmmoIn > 1) {
@@ -227,7 +227,7 @@ public class Gun : MonoBehaviour {
         zoom_panel.SetActive(true);
         IndexZoom = 0;
         if (NormalCamera) {
-            NormalCamera.GetComponent<Camera>().fieldOfView = fovTemp;
+            NormalCamera.fieldOfView = fovTemp;
         }
     }
 
@@ -304,16 +304,13 @@ public class Gun : MonoBehaviour {
             layerMask = ~layerMask;
 
             RaycastHit hit;
-            Vector3 target = Vector3.zero;
             // The ray goes through the screen centre, where the crosshair is. Its reach is set by
             // the 1500 maximum distance.
             Ray ray = Camera.main.ScreenPointToRay(new Vector3(screen_width_mid, screen_height_mid, 0));
             GameObject attached_to = null;
 
             if (Physics.Raycast(ray.origin, ray.direction * 1000, out hit, 1500.0f, layerMask)) {
-                target = hit.point;
                 attached_to = hit.transform.gameObject;
-                Transform trn_to_check = hit.transform;
             }
 
             if (attached_to != null && attached_to.transform.parent != null) {
@@ -341,7 +338,7 @@ public class Gun : MonoBehaviour {
             }
         }
         // hide is toggled at the end of the scope animation and applied once here.
-        if (HideGunWhileZooming && FPSmotor && NormalCamera.GetComponent<Camera>().enabled) {
+        if (HideGunWhileZooming && FPSmotor && NormalCamera.enabled) {
             if (hide) {
                 FPSmotor.HideGun(!Zooming);
                 hide = false;
@@ -372,12 +369,6 @@ public class Gun : MonoBehaviour {
                     once = true;
                     zoom_pressed = true;
                     hide = !hide;
-                    if (!(is_machine_gun)) {
-                        if (Zooming == true) {
-                            non_zoom_panel.SetActive(false);
-                            zoom_panel.SetActive(true);
-                        }
-                    }
                     if (!(is_machine_gun)) {
                         if (Zooming == true) {
                             non_zoom_panel.SetActive(false);
@@ -447,7 +438,7 @@ public class Gun : MonoBehaviour {
                 // Example: a shot at 10.0 with CooldownTime 0.8 makes the gun ready at 10.8.
                 if (Time.time >= cooldowntime + CooldownTime)
                 {
-                    // The gun is read to fire again
+                    // The gun is ready to fire again
                     gunState = 0;
                 }
                 break;
@@ -457,8 +448,8 @@ public class Gun : MonoBehaviour {
                 // The shell is ejected once per bolt, after the bolt animation passes the BoltTime
                 // fraction. boltout is cleared again by Shoot().
                 if (GetComponent<Animation>()[BoltPose].normalizedTime > BoltTime && Shell && ShellSpawn && !boltout) {
-                    var shell = (GameObject)Instantiate(Shell, ShellSpawn.position, ShellSpawn.rotation);
-                    shell.GetComponent<Rigidbody>().AddForce(ShellSpawn.transform.right * 2);
+                    var shell = Instantiate(Shell, ShellSpawn.position, ShellSpawn.rotation);
+                    shell.GetComponent<Rigidbody>().AddForce(ShellSpawn.right * 2);
                     shell.GetComponent<Rigidbody>().AddTorque(UnityEngine.Random.rotation.eulerAngles * 10);
                     Destroy(shell, 5.0f);
                     boltout = true;
@@ -525,8 +516,7 @@ public class Gun : MonoBehaviour {
                         }
                         // The rocket HUD shows the rockets left after the reload takes one.
                         if (is_rocket_launcher) {
-                            int temp = AmmoPack;
-                            GameObject.FindGameObjectWithTag("ingamegui").SendMessage("update_rocket_value", temp);
+                            GameObject.FindGameObjectWithTag("ingamegui").SendMessage("update_rocket_value", AmmoPack);
                         }
                     }
                 }
@@ -574,7 +564,7 @@ public class Gun : MonoBehaviour {
         } else {
             // When not zoomed, the FOV closes a tenth of the gap each frame. For example, 30
             // toward 60 becomes 33.
-            NormalCamera.GetComponent<Camera>().fieldOfView += (fovTemp - NormalCamera.GetComponent<Camera>().fieldOfView) / 10;
+            NormalCamera.fieldOfView += (fovTemp - NormalCamera.fieldOfView) / 10;
         }
 
         if (!(audiosource == null)) {
@@ -679,7 +669,6 @@ public class Gun : MonoBehaviour {
             if (Physics.Raycast(ray.origin, ray.direction * 1000, out hit, 1500.0f, layerMask)) {
                 target = hit.point;
                 attached_to = hit.transform.gameObject;
-                Transform trn_to_check = hit.transform;
 
                 if (attached_to != null) {
 
@@ -826,8 +815,8 @@ public class Gun : MonoBehaviour {
                 if (Bullets) {
                     // If the ray hits nothing, the bullet spawns at the screen's bottom-left
                     // corner on the near plane and flies along the camera forward.
-                    Vector3 pos = (NormalCamera.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, 0, NormalCamera.GetComponent<Camera>().nearClipPlane)));
-                    GameObject air_bullet = (GameObject)Instantiate(Bullets, pos, NormalCamera.gameObject.transform.rotation);
+                    Vector3 pos = NormalCamera.ScreenToWorldPoint(new Vector3(0, 0, NormalCamera.nearClipPlane));
+                    GameObject air_bullet = Instantiate(Bullets, pos, NormalCamera.transform.rotation);
                     air_bullet.transform.forward = NormalCamera.transform.forward;
                     Destroy(air_bullet, LifeTimeBullet);
                 }
@@ -854,8 +843,8 @@ public class Gun : MonoBehaviour {
                 AmmoIn--;
             } else {
                 if (Shell && ShellSpawn) {
-                    var shell = (GameObject)Instantiate(Shell, ShellSpawn.position, ShellSpawn.rotation);
-                    shell.GetComponent<Rigidbody>().AddForce(ShellSpawn.transform.right * 2);
+                    var shell = Instantiate(Shell, ShellSpawn.position, ShellSpawn.rotation);
+                    shell.GetComponent<Rigidbody>().AddForce(ShellSpawn.right * 2);
                     shell.GetComponent<Rigidbody>().AddTorque(UnityEngine.Random.rotation.eulerAngles * 10);
                     Destroy(shell, 5.0f);
                 }
