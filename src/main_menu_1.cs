@@ -116,7 +116,7 @@ public class main_menu_1 : MonoBehaviour
 
 
         // This keeps the screen from dimming while the menu is open.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Screen.orientation = ScreenOrientation.LandscapeLeft;
         if (ads_obj == null)
             ads_obj = GameObject.FindGameObjectWithTag("ads_obj");
@@ -361,9 +361,7 @@ public class main_menu_1 : MonoBehaviour
     public void share_game()
     {
 
-        Share share = FindObjectOfType(typeof(Share)) as Share;
-
-        share.share_game();
+        FindObjectOfType<Share>().share_game();
     }
 
 

@@ -42,9 +42,8 @@ public class store_selection : MonoBehaviour {
     }
 	public void play_btn_pressed(){
 		if (is_game_play) {
-			GameManager gm =  FindObjectOfType(typeof(GameManager)) as GameManager;
-			bool is_end = gm.is_game_ended();
-			if(is_end){
+			GameManager gm =  FindObjectOfType<GameManager>();
+			if(gm.is_game_ended()){
 				gameObject.SetActive(false);
 				loading_panel.SetActive (true);
 				loading_panel.SendMessage ("start_loading_loaded");
@@ -112,7 +111,6 @@ public class store_selection : MonoBehaviour {
 
 	public void buy_armour_pack(GameObject obj_clicked){
 		purchase_meta bc = obj_clicked.GetComponent<purchase_meta> ();
-		int val = 0;
 		int price = bc.price;
 		// This compares against the total_coins cached by the last refresh or purchase.
 		if (total_coins >= price) {
@@ -120,7 +118,7 @@ public class store_selection : MonoBehaviour {
 			total_coins = total_coins - price;
 			PlayerPrefs.SetInt ("total_coins", total_coins);
 			// A purchase always saves armour_selected as 0 and armour_equipped as 1.
-			PlayerPrefs.SetInt ("armour_selected", val);
+			PlayerPrefs.SetInt ("armour_selected", 0);
 			PlayerPrefs.SetInt ("armour_equipped",1);
 		
 			get_count_of_items();
@@ -146,8 +144,7 @@ public class store_selection : MonoBehaviour {
 			// During play, the "gun"-tagged object must exist. It is told to update_rocket so the
 			// new count applies at once.
 			if ( is_game_play) {
-				GameObject gun_kun =  GameObject.FindGameObjectWithTag("gun");
-				gun_kun.SendMessage("update_rocket");
+				GameObject.FindGameObjectWithTag("gun").SendMessage("update_rocket");
 			}
 
 		} 
@@ -188,13 +185,13 @@ public class store_selection : MonoBehaviour {
 		total_rocket_pack = PlayerPrefs.GetInt ("rocket_count");
 		// FindObjectsOfType finds only active labels. Hidden ones refresh through their own
 		// OnEnable.
-		show_values[] sv =  FindObjectsOfType(typeof(show_values)) as show_values[];
+		show_values[] sv =  FindObjectsOfType<show_values>();
 		foreach (show_values obj in sv) {
 			obj.show();
 		}
 		if (is_game_play) {
 			// A store_item_controller must exist during play, or this throws.
-			store_item_controller ic =  FindObjectOfType(typeof(store_item_controller)) as store_item_controller;
+			store_item_controller ic =  FindObjectOfType<store_item_controller>();
 			ic.calculate_variable_values();
 		}
 	}

@@ -52,19 +52,12 @@ namespace UnityEngine
             go.transform.root.gameObject.keep = true;
         }
 
-        public static Object FindObjectOfType(Type type) => Found(type).FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Found<T>().FirstOrDefault();
 
-        // Returns an array of the asked type, so `as show_values[]` works as in Unity.
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            Component[] found = Found(type).ToArray();
-            Array typed = Array.CreateInstance(type, found.Length);
-            Array.Copy(found, typed, found.Length);
-            return (Object[])typed;
-        }
+        public static T[] FindObjectsOfType<T>() where T : Object => Found<T>().ToArray();
 
-        static IEnumerable<Component> Found(Type type) =>
-            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).Where(type.IsInstanceOfType);
+        static IEnumerable<T> Found<T>() =>
+            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>();
     }
 
     public class Component : Object
