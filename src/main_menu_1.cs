@@ -210,9 +210,9 @@ public class main_menu_1 : MonoBehaviour
 
 
 
-    public void mission_btn_pressed(int mission_no1)
+    public void mission_btn_pressed(int mission_no_pressed)
     {
-        mission_no = mission_no1;
+        mission_no = mission_no_pressed;
         level_selection_panel.SetActive(true);
         Camera.main.SendMessage("Click");
 

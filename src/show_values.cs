@@ -81,27 +81,27 @@ public class show_values : MonoBehaviour {
 		// empty one (a fresh install) adds nothing. A non-digit character adds -1. For example,
 		// '3','2','1' at indexes 1 to 3 add 6.
 		int totalNumberOfLevels = 30;
-		int total_coins = 0;
+		int stars = 0;
 
 
 		string ValuesToStr = PlayerPrefs.GetString("stars_value1"); 
 		for (int i = 1; i <=  totalNumberOfLevels && i < ValuesToStr.Length;i++) {
 			char c = ValuesToStr[i]; 
 			int k = (int)char.GetNumericValue(c);
-			total_coins  =  total_coins + k;
+			stars  =  stars + k;
 		}
 		ValuesToStr = PlayerPrefs.GetString("stars_value2"); 
 		for (int i = 1; i <=  totalNumberOfLevels && i < ValuesToStr.Length;i++) {
 			char c = ValuesToStr[i]; 
 			int k = (int)char.GetNumericValue(c);
-			total_coins  =  total_coins + k;
+			stars  =  stars + k;
 		}
 		ValuesToStr = PlayerPrefs.GetString("stars_value3"); 
 		for (int i = 1; i <=  totalNumberOfLevels && i < ValuesToStr.Length;i++) {
 			char c = ValuesToStr[i]; 
 			int k = (int)char.GetNumericValue(c);
-			total_coins  =  total_coins + k;
+			stars  =  stars + k;
 		}
-		total_str = total_coins;
+		total_str = stars;
 	}
 }
